@@ -35,8 +35,8 @@ namespace Benchtop_Tester
             TextboxCalibration.Background      = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Orange);
 
 
-            // The polling thread starts as soon as the page is built, so status colours can change
-            // before the operator presses Calibrate.
+            // The polling thread starts with the page, but acts only once the tester reports the
+            // calibration mode that the Calibrate button requests.
             Hino_CalibrationThread = new Thread(Calibration_Thread);
             Hino_CalibrationThread.Start();
         }
@@ -120,9 +120,9 @@ namespace Benchtop_Tester
                 // running after the loop has exited.
                 this.Dispatcher.InvokeAsync(() =>
                 {
-                    // Status is only acted on while the controller reports turbo selection 2,
-                    // which is the mode the Calibrate button requests.
-                    if (Modbus_DataConversion.ModbusTurboSelect != 2) return;
+                    // Status is only acted on while the controller reports mode 2, which is the
+                    // mode the Calibrate button requests.
+                    if (Modbus_DataConversion.ModbusTurboMode != 2) return;
 
                     switch (Modbus_DataConversion.ModbusTurboStatus) {
                         //Case "Calibration Standby": 0x30,0x88
