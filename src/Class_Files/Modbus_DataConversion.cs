@@ -173,14 +173,13 @@ namespace Benchtop_Tester.Class_Files
             ModbusTesterExhuastRpm = Convert.ToUInt16(Modbus_Register[36]);
 
             // Two registers are joined with the higher index as the upper word. For example,
-            // [38]=0x0001 and [37]=0x0002 give 0x00010002. The shift is done in int, so a high
-            // word of 0x8000 or more yields a negative sum and Convert.ToUInt32 throws. The
-            // poller's catch then treats that poll as a failed read.
-            Modbus_Actuator_SerialNumber = Convert.ToUInt32(((Modbus_Register[38] << 16) + (Modbus_Register[37])));
+            // [38]=0x0001 and [37]=0x0002 give 0x00010002. The shift is done in uint, so a high
+            // word of 0x8000 or more still gives the whole 32-bit value.
+            Modbus_Actuator_SerialNumber = Convert.ToUInt32((((uint)Modbus_Register[38] << 16) + (Modbus_Register[37])));
             Modbus_Actuator_Firmware = Convert.ToUInt16((Modbus_Register[39]));
-            Modbus_Actuator_PartNumber = Convert.ToUInt32(((Modbus_Register[44] << 16) + (Modbus_Register[43])));
-            Modbus_Actuator_PowerCycleCount = Convert.ToUInt32(((Modbus_Register[46] << 16) + (Modbus_Register[45])));
-            Modbus_Actuator_Time_Life_Min = Convert.ToUInt32(((Modbus_Register[48] << 16) + (Modbus_Register[47])));
+            Modbus_Actuator_PartNumber = Convert.ToUInt32((((uint)Modbus_Register[44] << 16) + (Modbus_Register[43])));
+            Modbus_Actuator_PowerCycleCount = Convert.ToUInt32((((uint)Modbus_Register[46] << 16) + (Modbus_Register[45])));
+            Modbus_Actuator_Time_Life_Min = Convert.ToUInt32((((uint)Modbus_Register[48] << 16) + (Modbus_Register[47])));
             Modbus_Actuator_Max_Temp = Convert.ToUInt16(Modbus_Register[49] & 0x00FF);
             Modbus_Actuator_Sensed_Voltage = Convert.ToUInt16(((Modbus_Register[49] >> 8) & 0x00FF));
             

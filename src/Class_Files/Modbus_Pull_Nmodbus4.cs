@@ -89,10 +89,9 @@ namespace Benchtop_Tester.Class_Files
                                     master.WriteSingleRegister(0x15, 52, Convert.ToUInt16(Turbo_ManualCommand));
 
                                 }
-                                // This compares the whole register with 3 while writing 3 in the
-                                // high byte (0x0300). Unless the low byte holds 3, that rewrite
-                                // repeats on every poll.
-                                if (Modbus_Register[54] != 3)
+                                // The sweep speed 3 goes in the high byte (0x0300), which is
+                                // what the register is compared with.
+                                if (Modbus_Register[54] != Convert.ToUInt16((Convert.ToUInt16(3 << 8) & 0xFFFF)))
                                 {
                                     master.WriteSingleRegister(0x15, 54, Convert.ToUInt16((Convert.ToUInt16(3 << 8) & 0xFFFF)));
                                 }
