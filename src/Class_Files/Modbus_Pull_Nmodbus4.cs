@@ -91,7 +91,7 @@ namespace Benchtop_Tester.Class_Files
                                 }
                                 // The sweep speed 3 goes in the high byte (0x0300), which is
                                 // what the register is compared with.
-                                if (Modbus_Register[54] != Convert.ToUInt16((Convert.ToUInt16(3 << 8) & 0xFFFF)))
+                                if (Modbus_Register[54] != (3 << 8))
                                 {
                                     master.WriteSingleRegister(0x15, 54, Convert.ToUInt16((Convert.ToUInt16(3 << 8) & 0xFFFF)));
                                 }
