@@ -344,6 +344,7 @@ namespace Benchtop_Tester.Class_Files
 
                 case "Detroit DD-5 (2019-Present)":
                     Turbo_Selection_Value = 13;
+                    Stepper_Turbo_Selection_Value = 0;
                     Turbo_Adapter_Label = "";
                     VGTCMDPositionText = Convert.ToString(Class_Files.Modbus_DataConversion.ModbusTurboCommandedPosition);
                     VGTCMDPositionColor = new System.Windows.Media.SolidColorBrush(Colors.White);
@@ -570,6 +571,7 @@ namespace Benchtop_Tester.Class_Files
 
                 case "Navistar A26 (2018 +)":
                     Turbo_Selection_Value = 14;
+                    Stepper_Turbo_Selection_Value = 0;
                     Turbo_Adapter_Label = "";
                     VGTCMDPositionText = Convert.ToString(Class_Files.Modbus_DataConversion.ModbusTurboCommandedPosition);
                     VGTCMDPositionColor = new System.Windows.Media.SolidColorBrush(Colors.White);
