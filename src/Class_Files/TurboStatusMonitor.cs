@@ -429,6 +429,7 @@ namespace Benchtop_Tester.Class_Files
                         Modbus_DataConversion.ModbusTurboStatus != 64 && Modbus_DataConversion.ModbusTurboStatus != 66 &&
                         Modbus_DataConversion.ModbusTurboStatus != 72 && Modbus_DataConversion.ModbusTurboStatus != 74 &&
                         Modbus_DataConversion.ModbusTurboStatus != 128 && Modbus_DataConversion.ModbusTurboStatus != 130 &&
+                        Modbus_DataConversion.ModbusTurboStatus != 136 &&
                         Modbus_DataConversion.ModbusTurboStatus != 146 && Modbus_DataConversion.ModbusTurboStatus != 152)
                     {
                         VGTStatusboxString = "Unknown Error, Click Here";
