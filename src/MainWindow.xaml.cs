@@ -176,7 +176,7 @@ namespace Benchtop_Tester
                         MainWindow.USBStatusText = "USB Connection Lost";
                         App.ViewPage = "Page_USBNotConnected";
                     }
-                    catch (System.IO.FileNotFoundException)
+                    catch (System.IO.IOException)
                     {
                         MainWindow.FTDISerialPort.Close();
                         MainWindow.ftdiCOMPort = null;
@@ -184,6 +184,13 @@ namespace Benchtop_Tester
                         App.ViewPage = "Page_USBNotConnected";
                     }
                     catch (System.UnauthorizedAccessException)
+                    {
+                        MainWindow.FTDISerialPort.Close();
+                        MainWindow.ftdiCOMPort = null;
+                        MainWindow.USBStatusText = "USB Connection Lost";
+                        App.ViewPage = "Page_USBNotConnected";
+                    }
+                    catch (InvalidOperationException)
                     {
                         MainWindow.FTDISerialPort.Close();
                         MainWindow.ftdiCOMPort = null;
