@@ -19,6 +19,12 @@ namespace Benchtop_Tester
 
         private bool HinoCalibrating;
 
+        /// <summary>
+        /// Set once the actuator reports Calibrating in this run, so that the Standby status it
+        /// reports before calibration starts is not taken as Calibrated.
+        /// </summary>
+        private bool HinoCalibratingSeen;
+
         private Thread Hino_CalibrationThread;
 
         #endregion Variables
@@ -48,8 +54,8 @@ namespace Benchtop_Tester
         #region Click
 
         private void Button_Calibrate_Click(object sender, RoutedEventArgs e) {
-            // The same button both starts and cancels: a second press while calibrating only
-            // clears the flag and colour, without sending a mode change.
+            // The same button both starts and cancels: a second press while calibrating clears
+            // the flag and colour and returns the controller to mode 1.
             if (!HinoCalibrating) {
                 string warning = "In Order To Calibrate A Jideco Or Mitsuba Actuator, The Actuator Must Be Installed On The Turbocharger." + Environment.NewLine + Environment.NewLine + "Proceeding Without Installing The Actuator Will Result In A Desynced Error." + Environment.NewLine + Environment.NewLine + "Click Ok To Continue.";
                 const string title   = "!!!CALIBRATION WARNING!!!";
@@ -57,6 +63,7 @@ namespace Benchtop_Tester
                 switch (result) {
                     case MessageBoxResult.OK: {
                         HinoCalibrating = true;
+                        HinoCalibratingSeen = false;
                         // Mode 2 asks the controller to start calibration; the status poll then
                         // reports progress.
                         Modbus_Pull_Nmodbus4.TurboMode  = 2;
@@ -80,6 +87,7 @@ namespace Benchtop_Tester
             }
             else {
                 HinoCalibrating = false;
+                Modbus_Pull_Nmodbus4.TurboMode = 1;
                 Button_Calibrate.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.LightGray);
             }
         }
@@ -125,10 +133,11 @@ namespace Benchtop_Tester
                     if (Modbus_DataConversion.ModbusTurboMode != 2) return;
 
                     switch (Modbus_DataConversion.ModbusTurboStatus) {
-                        //Case "Calibration Standby": 0x30,0x88
+                        //Case "Calibration Standby": 0x30,0x88, done once Calibrating was seen
                         case 0x30:
                         case 0x88:
                         {
+                            if (!HinoCalibratingSeen) break;
                             // The "Standby" text is overwritten a few lines below within the same
                             // dispatcher call, so the operator only ever sees "Calibrated".
                             TextboxCalibration.Text                 = "Standby";
@@ -148,6 +157,7 @@ namespace Benchtop_Tester
                         //Case "Calibration Mode": 0x40
                         case 0x40:
                         {
+                            HinoCalibratingSeen                    = true;
                             TextboxCalibration.Text                = "Calibrating";
                             TextboxCalibration.Background          = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Orange);
                             TextboxFinished.Text                   = "Working";

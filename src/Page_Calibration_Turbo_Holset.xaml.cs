@@ -49,8 +49,8 @@ namespace Benchtop_Tester
         #region Click
 
         private void Button_Calibrate_Click(object sender, RoutedEventArgs e) {
-            // As on the Hino page, a second press while calibrating only clears the flag and
-            // colour, without sending a mode change.
+            // As on the Hino page, a second press while calibrating clears the flag and colour
+            // and returns the controller to mode 1.
             if (!HolsetCalibrating) {
                 string warning = "In Order To Calibrate A Holset Actuator, The Actuator Must Be Installed On The Turbocharger." + Environment.NewLine + Environment.NewLine + "Proceeding Without Installing The Actuator Will Result In A Desynced Error." + Environment.NewLine + Environment.NewLine + "Click Ok To Continue.";
                 const string title   = "!!!CALIBRATION WARNING!!!";
@@ -78,6 +78,7 @@ namespace Benchtop_Tester
             }
             else {
                 HolsetCalibrating = false;
+                Modbus_Pull_Nmodbus4.TurboMode = 1;
                 Button_Calibrate.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.LightGray);
             }
         }
