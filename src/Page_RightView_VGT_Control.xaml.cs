@@ -66,7 +66,7 @@ namespace Benchtop_Tester
             }
 
             //Fill Manual Command Updown Text Box With Last Command Saved In Modbus_Pull Nmodbus Class Variable "Turbo_ManualCommand"
-            UpdownManualCommand.Value = (Double)Modbus_Pull_Nmodbus4.Turbo_ManualCommand;
+            UpdownManualCommand.Value = Modbus_Pull_Nmodbus4.Turbo_ManualCommand;
 
             //Update ManualCommand Button Colors Based, One Being Solid Green, The rest being solid Light Gray.
             switch (Modbus_Pull_Nmodbus4.Turbo_ManualCommand)

@@ -67,7 +67,7 @@ namespace Benchtop_Tester.Class_Files
 
             // Each name here must match a case label in Turbo_Thread exactly, or selecting it
             // changes nothing.
-            TurboComboBoxText[1] = "Cummins HE351VE"; ;
+            TurboComboBoxText[1] = "Cummins HE351VE";
             TurboComboBoxText[2] = "Cummins HE300VG";
             TurboComboBoxText[3] = "Cummins Heavy Duty Holset";
             TurboComboBoxText[4] = "Detroit Holset";
@@ -150,7 +150,7 @@ namespace Benchtop_Tester.Class_Files
                     // approximate the true remainder. For 125 minutes: 125/60 = 2.0833, which
                     // rounds to 2.08, minus 2 hours gives 0.08, times 60 is 4.8, which rounds to
                     // 5.
-                    Holset_Life_Minutes = Math.Round((Convert.ToDouble(Math.Round((Convert.ToDouble(Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min) / 60), 2, MidpointRounding.ToEven) - Holset_Life_Hours)) * 60, 0, MidpointRounding.ToEven);
+                    Holset_Life_Minutes = Math.Round((Math.Round(Convert.ToDouble(Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min) / 60, 2, MidpointRounding.ToEven) - Holset_Life_Hours) * 60, 0, MidpointRounding.ToEven);
                     Turbo_Serialnumber = "Serial Number: " + Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_SerialNumber);
                     Turbo_PartNumber = "Part Number: " + Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_PartNumber);
                     try
@@ -177,7 +177,7 @@ namespace Benchtop_Tester.Class_Files
                     Turbo_SensedVoltage = "Sensed Voltage: " + (Convert.ToString(Convert.ToDouble((Class_Files.Modbus_DataConversion.Modbus_Actuator_Sensed_Voltage)) / 10));
 
                     Turbo_Powercycles = "Power Cycles: " + (Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_PowerCycleCount));
-                    Turbo_Operational_Time = "Operating Time: " + (Convert.ToString(Convert.ToString(Holset_Life_Hours) + " (Hrs) : " + Convert.ToString(Holset_Life_Minutes) + " (Min)"));
+                    Turbo_Operational_Time = "Operating Time: " + Convert.ToString(Holset_Life_Hours) + " (Hrs) : " + Convert.ToString(Holset_Life_Minutes) + " (Min)";
                     
                     break;
 
@@ -199,7 +199,7 @@ namespace Benchtop_Tester.Class_Files
                     VGTTempCColor = new System.Windows.Media.SolidColorBrush(Colors.White);
 
                     Holset_Life_Hours = (Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min / 60);
-                    Holset_Life_Minutes = Math.Round((Convert.ToDouble(Math.Round((Convert.ToDouble(Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min) / 60), 2, MidpointRounding.ToEven) - Holset_Life_Hours)) * 60, 0, MidpointRounding.ToEven);
+                    Holset_Life_Minutes = Math.Round((Math.Round(Convert.ToDouble(Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min) / 60, 2, MidpointRounding.ToEven) - Holset_Life_Hours) * 60, 0, MidpointRounding.ToEven);
                     // Only this model shows the serial number in upper-case hex, so 255 shows as
                     // "FF". The other Holset-style cases print it in decimal.
                     Turbo_Serialnumber = "Serial Number: " + string.Format("{0:x}", Class_Files.Modbus_DataConversion.Modbus_Actuator_SerialNumber).ToUpper();
@@ -220,7 +220,7 @@ namespace Benchtop_Tester.Class_Files
                     Turbo_SensedVoltage = "Sensed Voltage: " + (Convert.ToString(Convert.ToDouble((Class_Files.Modbus_DataConversion.Modbus_Actuator_Sensed_Voltage)) / 10));
 
                     Turbo_Powercycles = "Power Cycles: " + (Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_PowerCycleCount));
-                    Turbo_Operational_Time = "Operating Time: " + (Convert.ToString(Convert.ToString(Holset_Life_Hours) + " (Hrs) : " + Convert.ToString(Holset_Life_Minutes) + " (Min)"));
+                    Turbo_Operational_Time = "Operating Time: " + Convert.ToString(Holset_Life_Hours) + " (Hrs) : " + Convert.ToString(Holset_Life_Minutes) + " (Min)";
                     
                     break;
 
@@ -319,7 +319,7 @@ namespace Benchtop_Tester.Class_Files
                     VGTTempCColor = new System.Windows.Media.SolidColorBrush(Colors.White);
 
                     Holset_Life_Hours = (Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min / 60);
-                    Holset_Life_Minutes = Math.Round((Convert.ToDouble(Math.Round((Convert.ToDouble(Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min) / 60), 2, MidpointRounding.ToEven) - Holset_Life_Hours)) * 60, 0, MidpointRounding.ToEven);
+                    Holset_Life_Minutes = Math.Round((Math.Round(Convert.ToDouble(Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min) / 60, 2, MidpointRounding.ToEven) - Holset_Life_Hours) * 60, 0, MidpointRounding.ToEven);
                     Turbo_Serialnumber = "Serial Number: " + Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_SerialNumber);
                     Turbo_PartNumber = "Part Number: " + Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_PartNumber);
                     try
@@ -338,7 +338,7 @@ namespace Benchtop_Tester.Class_Files
                     Turbo_SensedVoltage = "Sensed Voltage: " + (Convert.ToString(Convert.ToDouble((Class_Files.Modbus_DataConversion.Modbus_Actuator_Sensed_Voltage)) / 10));
 
                     Turbo_Powercycles = "Power Cycles: " + (Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_PowerCycleCount));
-                    Turbo_Operational_Time = "Operating Time: " + (Convert.ToString(Convert.ToString(Holset_Life_Hours) + " (Hrs) : " + Convert.ToString(Holset_Life_Minutes) + " (Min)"));
+                    Turbo_Operational_Time = "Operating Time: " + Convert.ToString(Holset_Life_Hours) + " (Hrs) : " + Convert.ToString(Holset_Life_Minutes) + " (Min)";
                     
                     break;
 
@@ -414,7 +414,7 @@ namespace Benchtop_Tester.Class_Files
                     VGTTempCColor = new System.Windows.Media.SolidColorBrush(Colors.White);
 
                     Holset_Life_Hours = (Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min / 60);
-                    Holset_Life_Minutes = Math.Round((Convert.ToDouble(Math.Round((Convert.ToDouble(Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min) / 60), 2, MidpointRounding.ToEven) - Holset_Life_Hours)) * 60, 0, MidpointRounding.ToEven);
+                    Holset_Life_Minutes = Math.Round((Math.Round(Convert.ToDouble(Class_Files.Modbus_DataConversion.Modbus_Actuator_Time_Life_Min) / 60, 2, MidpointRounding.ToEven) - Holset_Life_Hours) * 60, 0, MidpointRounding.ToEven);
                     Turbo_Serialnumber = "Serial Number: " + Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_SerialNumber);
                     Turbo_PartNumber = "Part Number: " + Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_PartNumber);
                     try
@@ -433,7 +433,7 @@ namespace Benchtop_Tester.Class_Files
                     Turbo_SensedVoltage = "Sensed Voltage: " + (Convert.ToString(Convert.ToDouble((Class_Files.Modbus_DataConversion.Modbus_Actuator_Sensed_Voltage)) / 10));
 
                     Turbo_Powercycles = "Power Cycles: " + (Convert.ToString(Class_Files.Modbus_DataConversion.Modbus_Actuator_PowerCycleCount));
-                    Turbo_Operational_Time = "Operating Time: " + (Convert.ToString(Convert.ToString(Holset_Life_Hours) + " (Hrs) : " + Convert.ToString(Holset_Life_Minutes) + " (Min)"));
+                    Turbo_Operational_Time = "Operating Time: " + Convert.ToString(Holset_Life_Hours) + " (Hrs) : " + Convert.ToString(Holset_Life_Minutes) + " (Min)";
                     
                     break;
 

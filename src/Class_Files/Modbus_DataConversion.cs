@@ -89,7 +89,7 @@ namespace Benchtop_Tester.Class_Files
             // index 1 to 16 and the high byte is the value. An index of 0 or above 16 changes
             // nothing. Because the slots are only refreshed one at a time, the assembled string
             // can mix pieces from different polls until all 16 have arrived.
-            switch (Convert.ToUInt16((Modbus_Pull_Nmodbus4.Modbus_Register[123] & 0x00FF)))
+            switch (Modbus_Pull_Nmodbus4.Modbus_Register[123] & 0x00FF)
             {
                 case 1:
                     Modbus_Quad_SerialNumber[1] = Convert.ToUInt16((Modbus_Pull_Nmodbus4.Modbus_Register[123] >> 8) & 0x00FF);
@@ -170,16 +170,16 @@ namespace Benchtop_Tester.Class_Files
             ModbusEGRCMDPosition = Convert.ToUInt16(Modbus_Register[33] & 0x00FF);
             ModbusEGRFBKPosition = Convert.ToUInt16((Modbus_Register[28] >> 8) & 0x00FF);
 
-            ModbusTesterExhuastRpm = Convert.ToUInt16(Modbus_Register[36]);
+            ModbusTesterExhuastRpm = Modbus_Register[36];
 
             // Two registers are joined with the higher index as the upper word. For example,
             // [38]=0x0001 and [37]=0x0002 give 0x00010002. The shift is done in uint, so a high
             // word of 0x8000 or more still gives the whole 32-bit value.
-            Modbus_Actuator_SerialNumber = Convert.ToUInt32((((uint)Modbus_Register[38] << 16) + (Modbus_Register[37])));
-            Modbus_Actuator_Firmware = Convert.ToUInt16((Modbus_Register[39]));
-            Modbus_Actuator_PartNumber = Convert.ToUInt32((((uint)Modbus_Register[44] << 16) + (Modbus_Register[43])));
-            Modbus_Actuator_PowerCycleCount = Convert.ToUInt32((((uint)Modbus_Register[46] << 16) + (Modbus_Register[45])));
-            Modbus_Actuator_Time_Life_Min = Convert.ToUInt32((((uint)Modbus_Register[48] << 16) + (Modbus_Register[47])));
+            Modbus_Actuator_SerialNumber = ((uint)Modbus_Register[38] << 16) + Modbus_Register[37];
+            Modbus_Actuator_Firmware = Modbus_Register[39];
+            Modbus_Actuator_PartNumber = ((uint)Modbus_Register[44] << 16) + Modbus_Register[43];
+            Modbus_Actuator_PowerCycleCount = ((uint)Modbus_Register[46] << 16) + Modbus_Register[45];
+            Modbus_Actuator_Time_Life_Min = ((uint)Modbus_Register[48] << 16) + Modbus_Register[47];
             Modbus_Actuator_Max_Temp = Convert.ToUInt16(Modbus_Register[49] & 0x00FF);
             Modbus_Actuator_Sensed_Voltage = Convert.ToUInt16(((Modbus_Register[49] >> 8) & 0x00FF));
             

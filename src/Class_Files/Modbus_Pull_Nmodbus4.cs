@@ -86,7 +86,7 @@ namespace Benchtop_Tester.Class_Files
                                 }
                                 if (Modbus_Register[52] != Turbo_ManualCommand)
                                 {
-                                    master.WriteSingleRegister(0x15, 52, Convert.ToUInt16(Turbo_ManualCommand));
+                                    master.WriteSingleRegister(0x15, 52, Turbo_ManualCommand);
 
                                 }
                                 // The sweep speed 3 goes in the high byte (0x0300), which is
