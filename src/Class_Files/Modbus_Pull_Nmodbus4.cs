@@ -89,11 +89,11 @@ namespace Benchtop_Tester.Class_Files
                                     master.WriteSingleRegister(0x15, 52, Turbo_ManualCommand);
 
                                 }
-                                // The sweep speed 3 goes in the high byte (0x0300), which is
+                                // The sweep speed (3) goes in the high byte (0x0300), which is
                                 // what the register is compared with.
-                                if (Modbus_Register[54] != (3 << 8))
+                                if (Modbus_Register[54] != (Modbus_DataConversion.SweepSpeed << 8))
                                 {
-                                    master.WriteSingleRegister(0x15, 54, Convert.ToUInt16((Convert.ToUInt16(3 << 8) & 0xFFFF)));
+                                    master.WriteSingleRegister(0x15, 54, (ushort)(Modbus_DataConversion.SweepSpeed << 8));
                                 }
                                 MainWindow.USBStatusText = "USB Working!!!";
                                 break;
