@@ -21,7 +21,7 @@ namespace Benchtop_Tester
             Button_EGRControl.Visibility = Visibility.Hidden;  //--- Hide EGR Control.
 
             string valueSelectedTurbo_List = Class_Files.Actuator_Selection_Control_Turbo.DropdownTurboText;
-            string Turbo_ValueSelectedTurbo_List = "Cummins HE351VE";
+            string Turbo_Cummins_HE351VE = "Cummins HE351VE";
             string Turbo_Cummins_HE300VG = "Cummins HE300VG";
             string Turbo_Cummins_Heavy_Duty_Holset = "Cummins Heavy Duty Holset";
             string Turbo_Detroit_Holset = "Detroit Holset";
@@ -30,7 +30,7 @@ namespace Benchtop_Tester
             // This is an exact, case-sensitive match against the dropdown text, and a null
             // selection fails every test, which leaves calibration disabled. Keep this list in
             // step with the branches in Button_VGTCalibration_Click.
-            if(valueSelectedTurbo_List == Turbo_ValueSelectedTurbo_List || valueSelectedTurbo_List == Turbo_Cummins_HE300VG || valueSelectedTurbo_List == Turbo_Cummins_Heavy_Duty_Holset || valueSelectedTurbo_List == Turbo_Detroit_Holset || valueSelectedTurbo_List == Turbo_JidecoMitsuba || valueSelectedTurbo_List == Turbo_JidecoMitsuba_Toyota)
+            if(valueSelectedTurbo_List == Turbo_Cummins_HE351VE || valueSelectedTurbo_List == Turbo_Cummins_HE300VG || valueSelectedTurbo_List == Turbo_Cummins_Heavy_Duty_Holset || valueSelectedTurbo_List == Turbo_Detroit_Holset || valueSelectedTurbo_List == Turbo_JidecoMitsuba || valueSelectedTurbo_List == Turbo_JidecoMitsuba_Toyota)
             {
                 Button_VGTCalibration.IsEnabled = true;
             }
@@ -59,7 +59,7 @@ namespace Benchtop_Tester
         private void Button_VGTCalibration_Click(object sender, RoutedEventArgs e)
         {
             string valueSelectedTurbo_List = Class_Files.Actuator_Selection_Control_Turbo.DropdownTurboText;
-            string Turbo_ValueSelectedTurbo_List = "Cummins HE351VE";
+            string Turbo_Cummins_HE351VE = "Cummins HE351VE";
             string Turbo_Cummins_HE300VG = "Cummins HE300VG";
             string Turbo_Cummins_Heavy_Duty_Holset = "Cummins Heavy Duty Holset";
             string Turbo_Detroit_Holset = "Detroit Holset";
@@ -67,7 +67,7 @@ namespace Benchtop_Tester
             string Turbo_JidecoMitsuba_Toyota = "Jideco/Mitsuba (Toyota Coaster)";
             // The Holset-type models share one calibration page and the two Jideco/Mitsuba models
             // share another. Any other text matches neither branch and the click does nothing.
-            if(valueSelectedTurbo_List == Turbo_ValueSelectedTurbo_List || valueSelectedTurbo_List == Turbo_Cummins_HE300VG || valueSelectedTurbo_List == Turbo_Cummins_Heavy_Duty_Holset || valueSelectedTurbo_List == Turbo_Detroit_Holset)
+            if(valueSelectedTurbo_List == Turbo_Cummins_HE351VE || valueSelectedTurbo_List == Turbo_Cummins_HE300VG || valueSelectedTurbo_List == Turbo_Cummins_Heavy_Duty_Holset || valueSelectedTurbo_List == Turbo_Detroit_Holset)
             {
                 App.ViewPage = "Page_Calibration_Turbo_Holset";
                 MainWindow.SwitchViewPage = true;                

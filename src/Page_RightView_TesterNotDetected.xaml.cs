@@ -77,8 +77,8 @@ namespace Benchtop_Tester
         public Page_HolsetActuatorData()
         {
             InitializeComponent();
-            System.Threading.Thread aT = new System.Threading.Thread(HolsetUpdate);
-            aT.Start();
+            System.Threading.Thread HolsetUpdateThread = new System.Threading.Thread(HolsetUpdate);
+            HolsetUpdateThread.Start();
         }
         //---
         public void HolsetUpdate()
